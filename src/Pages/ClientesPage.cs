@@ -6,11 +6,9 @@ namespace Blazor_Crud.Client.Pages
     using System.Net.Http;
     using System.Threading.Tasks;
     using Microsoft.AspNetCore.Blazor;
-    using Microsoft.AspNetCore.Blazor.Builder;
     using Microsoft.AspNetCore.Blazor.Components;
     using Microsoft.AspNetCore.Blazor.Layouts;
     using Microsoft.AspNetCore.Blazor.Routing;
-    using Microsoft.AspNetCore.Blazor.Http;
     using Microsoft.AspNetCore.Blazor.RenderTree;
     using Blazor_Crud.Shared.Models;
 

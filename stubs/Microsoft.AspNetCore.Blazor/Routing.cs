@@ -1,0 +1,76 @@
+// Stand-in for the early Blazor package's Microsoft.AspNetCore.Blazor.Routing namespace: the
+// Router, which finds the page for the current path and follows navigation through
+// Microsoft.AspNetCore.Components.NavigationManager.
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Threading.Tasks;
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Routing;
+using LayoutAttribute = Microsoft.AspNetCore.Blazor.Layouts.LayoutAttribute;
+using RouteAttribute = Microsoft.AspNetCore.Blazor.Components.RouteAttribute;
+
+namespace Microsoft.AspNetCore.Blazor.Routing
+{
+    /// <summary>
+    /// Renders the component of AppAssembly whose [Route] template equals the current path,
+    /// inside its [Layout] where it has one, and renders again on every navigation.
+    /// </summary>
+    public class Router : IComponent, IHandleAfterRender, IDisposable
+    {
+        private RenderHandle _renderHandle;
+
+        [Microsoft.AspNetCore.Components.Inject]
+        private NavigationManager Navigation { get; set; }
+
+        [Microsoft.AspNetCore.Components.Inject]
+        private INavigationInterception NavigationInterception { get; set; }
+
+        [Parameter]
+        public Assembly AppAssembly { get; set; }
+
+        public void Attach(RenderHandle renderHandle)
+        {
+            _renderHandle = renderHandle;
+            Navigation.LocationChanged += OnLocationChanged;
+        }
+
+        public Task SetParametersAsync(ParameterView parameters)
+        {
+            parameters.SetParameterProperties(this);
+            Render();
+            return Task.CompletedTask;
+        }
+
+        // Links to the app's own paths then navigate without reloading the page.
+        public Task OnAfterRenderAsync() => NavigationInterception.EnableNavigationInterceptionAsync();
+
+        public void Dispose() => Navigation.LocationChanged -= OnLocationChanged;
+
+        private void OnLocationChanged(object sender, LocationChangedEventArgs e) => Render();
+
+        private void Render()
+        {
+            // The query string and fragment do not take part in the match.
+            var path = "/" + Navigation.ToBaseRelativePath(Navigation.Uri).Split('?', '#')[0];
+            var page = AppAssembly.GetTypes().FirstOrDefault(type => type.GetCustomAttributes<RouteAttribute>()
+                .Any(route => string.Equals(route.Template, path, StringComparison.OrdinalIgnoreCase)));
+            _renderHandle.Render(builder =>
+            {
+                if (page == null)
+                {
+                    builder.AddContent(0, "Sorry, there's nothing at this address.");
+                    return;
+                }
+                builder.OpenComponent<LayoutView>(1);
+                builder.AddAttribute(2, nameof(LayoutView.Layout), page.GetCustomAttribute<LayoutAttribute>()?.LayoutType);
+                builder.AddAttribute(3, nameof(LayoutView.ChildContent), (RenderFragment)(content =>
+                {
+                    content.OpenComponent(0, page);
+                    content.CloseComponent();
+                }));
+                builder.CloseComponent();
+            });
+        }
+    }
+}

@@ -2,7 +2,6 @@
 
 namespace Blazor_Crud.Client.Pages
 {
-    using System;
     using System.Net.Http;
     using System.Threading.Tasks;
     using Microsoft.AspNetCore.Blazor;
@@ -88,7 +87,7 @@ namespace Blazor_Crud.Client.Pages
             builder.AddAttribute(28, "class", "btn btn-info");
             // This only resets the form model. Nothing is sent to the server until Salvar is
             // pressed.
-            builder.AddAttribute(29, "onclick", BindMethods.GetEventHandlerValue<UIMouseEventArgs>((System.Action)(() => AddNovoCliente())));
+            builder.AddAttribute(29, "onclick", BindMethods.GetEventHandlerValue<UIMouseEventArgs>(() => AddNovoCliente()));
             builder.AddContent(30, "Incluir Novo Cliente");
             builder.CloseElement();
             builder.AddContent(31, "\n        ");
@@ -237,7 +236,7 @@ namespace Blazor_Crud.Client.Pages
             builder.AddAttribute(141, "class", "btn btn-success");
             // Clicking Salvar awaits AddCliente, which decides between insert and update from the
             // id.
-            builder.AddAttribute(142, "onclick", BindMethods.GetEventHandlerValue<UIMouseEventArgs>((System.Func<Task>)(async () => { await AddCliente(); })));
+            builder.AddAttribute(142, "onclick", BindMethods.GetEventHandlerValue<UIMouseEventArgs>(async () => { await AddCliente(); }));
             builder.AddAttribute(143, "style", "width:220px;");
             builder.AddContent(144, "Salvar");
             builder.CloseElement();
@@ -356,7 +355,7 @@ namespace Blazor_Crud.Client.Pages
                     // The lambda captures this iteration's cli, so each Editar button loads its
                     // own row. With C# 5 and later, foreach gives each iteration a fresh variable,
                     // so the buttons do not all point at the last row.
-                    builder.AddAttribute(221, "onclick", BindMethods.GetEventHandlerValue<UIMouseEventArgs>((System.Func<Task>)(async () => { await EditCliente(cli.ClienteId); })));
+                    builder.AddAttribute(221, "onclick", BindMethods.GetEventHandlerValue<UIMouseEventArgs>(async () => { await EditCliente(cli.ClienteId); }));
                     builder.AddAttribute(222, "style", "width:110px;");
                     builder.AddContent(223, "Editar");
                     builder.CloseElement();
@@ -367,7 +366,7 @@ namespace Blazor_Crud.Client.Pages
                     builder.AddAttribute(227, "class", "btn btn-danger");
                     // Each Deletar button deletes its own row, captured the same way as the edit
                     // button above.
-                    builder.AddAttribute(228, "onclick", BindMethods.GetEventHandlerValue<UIMouseEventArgs>((System.Func<Task>)(async () => { await DeleteCliente(cli.ClienteId); })));
+                    builder.AddAttribute(228, "onclick", BindMethods.GetEventHandlerValue<UIMouseEventArgs>(async () => { await DeleteCliente(cli.ClienteId); }));
                     builder.AddContent(229, "Deletar");
                     builder.CloseElement();
                     builder.CloseElement();
@@ -430,7 +429,7 @@ namespace Blazor_Crud.Client.Pages
             // The whole cliente object is replaced with the server's copy. On the next render the
             // form inputs pick up its values, and Save then takes the update path because the id
             // is non-zero.
-            cliente = await Http.GetJsonAsync<Cliente>("/api/Clientes/" + Convert.ToInt32(clienteID));
+            cliente = await Http.GetJsonAsync<Cliente>("/api/Clientes/" + clienteID);
         }
 
         protected async Task DeleteCliente(int clienteID)
@@ -438,7 +437,7 @@ namespace Blazor_Crud.Client.Pages
             ids = clienteID.ToString();
             // The row is removed on the server first and the list is fetched afterwards. The table
             // then reflects the deletion once both awaits finish.
-            await Http.DeleteAsync("/api/Clientes/" + Convert.ToInt32(clienteID));
+            await Http.DeleteAsync("/api/Clientes/" + clienteID);
             _clientes = await Http.GetJsonAsync<Cliente[]>("/api/Clientes/");
         }
     }

@@ -14,7 +14,7 @@ namespace Blazor_Crud.Client
         {
             base.BuildRenderTree(builder);
             builder.OpenComponent<Router>(0);
-            builder.AddAttribute(1, "AppAssembly", (object)typeof(Program).Assembly);
+            builder.AddAttribute(1, "AppAssembly", typeof(Program).Assembly);
             builder.CloseComponent();
         }
     }

@@ -14,8 +14,8 @@ namespace Blazor_Crud.Client.Pages
     /// <summary>
     /// The page is reachable at /ClientesPage and rendered inside MainLayout.
     /// </summary>
-    [RouteAttribute("/ClientesPage")]
-    [LayoutAttribute(typeof(Blazor_Crud.Client.Shared.MainLayout))]
+    [Route("/ClientesPage")]
+    [Layout(typeof(Blazor_Crud.Client.Shared.MainLayout))]
     public class ClientesPage : BlazorComponent
     {
 

@@ -26,9 +26,7 @@ namespace Microsoft.AspNetCore.Blazor
         /// <summary>
         /// Sends the content as a JSON body with the given method to the URI.
         /// </summary>
-        public static async Task SendJsonAsync(this HttpClient httpClient, HttpMethod method, string requestUri, object content)
-        {
-            await httpClient.SendAsync(new HttpRequestMessage(method, requestUri) { Content = JsonContent.Create(content) });
-        }
+        public static Task SendJsonAsync(this HttpClient httpClient, HttpMethod method, string requestUri, object content)
+            => httpClient.SendAsync(new HttpRequestMessage(method, requestUri) { Content = JsonContent.Create(content) });
     }
 }

@@ -24,8 +24,6 @@ namespace Microsoft.AspNetCore.Blazor.RenderTree
 
         public void CloseComponent() => _builder.CloseComponent();
 
-        public void AddContent(int sequence, string textContent) => _builder.AddContent(sequence, textContent);
-
         /// <summary>
         /// Adds a value as text, or a fragment such as a layout's Body as its own frames.
         /// </summary>
@@ -40,10 +38,6 @@ namespace Microsoft.AspNetCore.Blazor.RenderTree
                 _builder.AddContent(sequence, textContent);
             }
         }
-
-        public void AddAttribute(int sequence, string name, string value) => _builder.AddAttribute(sequence, name, value);
-
-        public void AddAttribute(int sequence, string name, bool value) => _builder.AddAttribute(sequence, name, value);
 
         /// <summary>
         /// A delegate becomes an event handler of the component that builds the tree, so that

@@ -1,12 +1,11 @@
 // Stand-in for the early Blazor package's Microsoft.AspNetCore.Blazor.Routing namespace: the
-// Router, which finds the page for the current path and follows navigation through
+// Router, which finds the page for the current path through
 // Microsoft.AspNetCore.Components.NavigationManager.
 using System;
 using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Components;
-using Microsoft.AspNetCore.Components.Routing;
 using LayoutAttribute = Microsoft.AspNetCore.Blazor.Layouts.LayoutAttribute;
 using RouteAttribute = Microsoft.AspNetCore.Blazor.Components.RouteAttribute;
 
@@ -14,17 +13,14 @@ namespace Microsoft.AspNetCore.Blazor.Routing
 {
     /// <summary>
     /// Renders the component of AppAssembly whose [Route] template equals the current path,
-    /// inside its [Layout] where it has one, and renders again on every navigation.
+    /// inside its [Layout] where it has one.
     /// </summary>
-    public class Router : IComponent, IHandleAfterRender, IDisposable
+    public class Router : IComponent
     {
         private RenderHandle _renderHandle;
 
         [Microsoft.AspNetCore.Components.Inject]
         private NavigationManager Navigation { get; set; }
-
-        [Microsoft.AspNetCore.Components.Inject]
-        private INavigationInterception NavigationInterception { get; set; }
 
         [Parameter]
         public Assembly AppAssembly { get; set; }
@@ -32,7 +28,6 @@ namespace Microsoft.AspNetCore.Blazor.Routing
         public void Attach(RenderHandle renderHandle)
         {
             _renderHandle = renderHandle;
-            Navigation.LocationChanged += OnLocationChanged;
         }
 
         public Task SetParametersAsync(ParameterView parameters)
@@ -41,13 +36,6 @@ namespace Microsoft.AspNetCore.Blazor.Routing
             Render();
             return Task.CompletedTask;
         }
-
-        // Links to the app's own paths then navigate without reloading the page.
-        public Task OnAfterRenderAsync() => NavigationInterception.EnableNavigationInterceptionAsync();
-
-        public void Dispose() => Navigation.LocationChanged -= OnLocationChanged;
-
-        private void OnLocationChanged(object sender, LocationChangedEventArgs e) => Render();
 
         private void Render()
         {
